@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Gear : MonoBehaviour
+{
+    public int currentImage;
+    public List<Sprite> imageStates;
+
+    // Use this for initialization
+    void Start()
+    {
+        currentImage = 0;
+        transform.localScale.Set(1f, 1f, 1f);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void changeImages(int _state)
+    {
+        currentImage = _state;
+        GetComponent<Image>().sprite = imageStates[_state];
+    }
+
+    public void reset()
+    {
+        currentImage = 0;
+        GetComponent<Image>().sprite = imageStates[0];
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyTrigger : MonoBehaviour
+{
+    public RoomTrigger trigger;
+}

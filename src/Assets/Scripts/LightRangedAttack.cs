@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class LightRangedAttack : MonoBehaviour
+{
+    LightRangedGun[] gun;
+    GameObject player;
+
+    private void Awake()
+    {
+        gun = GetComponentsInChildren<LightRangedGun>();
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        player = GameObject.FindGameObjectWithTag("Player");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (GetComponent<EnemyTrigger>().trigger.attack)
+        {
+            Attack();
+        }
+    }
+
+    private void Attack()
+    {
+        transform.LookAt(player.transform);
+        for(int i = 0; i < gun.Length; i++)
+            gun[i].Invoke("FireGun", 0.1f);
+    }
+}

@@ -1,0 +1,71 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LoadingScreen : MonoBehaviour
+{
+    private string current_level;
+
+    //Scenes for random generation
+    private string[] scenes1 = new string[] { "Engineering#1", "Engineering#2", "Engineering#3", "Engineering#4", "Engineering#5" };
+    private string[] scenes2 = new string[] { "Barracks#1", "Barracks#2", "Barracks#3", "Barracks#4", "Barracks#5" };
+    private string[] scenes3 = new string[] { "Refuel#1", "Refuel#2", "Refuel#3", "Refuel#4", "Refuel#5" };
+    private string[] scenes4 = new string[] { "Hangar#1", "Hangar#2", "Hangar#3", "Hangar#4", "Hangar#5" };
+
+    // Load next random levels
+    public void LoadLevels()
+    {
+        var Player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
+        Player.Frozen = false;
+        current_level = SceneManager.GetActiveScene().name;
+        Player.playerHealth.currentHealth = 3;
+
+        if (current_level.StartsWith("Engineering"))
+        {
+            SceneManager.LoadScene(scenes1[Random.Range(0, scenes1.Length)]);
+        }
+        else if (current_level.StartsWith("Barracks"))
+        {
+            SceneManager.LoadScene(scenes2[Random.Range(0, scenes2.Length)]);
+        }
+        else if (current_level.StartsWith("Refuel"))
+        {
+            SceneManager.LoadScene(scenes3[Random.Range(0, scenes3.Length)]);
+        }
+        else if (current_level.StartsWith("Hangar"))
+        {
+            SceneManager.LoadScene(scenes4[Random.Range(0, scenes3.Length)]);
+        }
+        else
+        {
+            SceneManager.LoadScene("BossScene");
+        }
+    }
+
+    //Boss scene load function
+    private void LoadLevelBoss()
+    {
+        current_level = SceneManager.GetActiveScene().name;
+        GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().playerHealth.currentHealth = 3;
+        GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().Frozen = false;
+        if (current_level.StartsWith("Engineering"))
+        {
+            SceneManager.LoadScene(scenes2[Random.Range(0, scenes2.Length)]);
+        }
+        else if (current_level.StartsWith("Barracks"))
+        {
+            SceneManager.LoadScene(scenes3[Random.Range(0, scenes3.Length)]);
+        }
+        else if (current_level.StartsWith("Refuel"))
+        {
+            SceneManager.LoadScene(scenes4[Random.Range(0, scenes4.Length)]);
+        }
+        else if (current_level.StartsWith("Hangar"))
+        {
+            SceneManager.LoadScene("BossScene");
+        }
+        else
+        {
+            SceneManager.LoadScene("Credits");
+        }
+    }
+}
