@@ -32,3 +32,13 @@ public class Gear : MonoBehaviour
         GetComponent<Image>().sprite = imageStates[0];
     }
 }
+
+// The image of a gear in Gear.imageStates: a full gear, then a quater, half and three quaters of it missing, then empty.
+public static class state
+{
+    public const int full = 0;
+    public const int quater = 1;
+    public const int half = 2;
+    public const int three_quater = 3;
+    public const int empty = 4;
+}
