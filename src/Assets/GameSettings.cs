@@ -11,8 +11,8 @@ public class GameSettings : MonoBehaviour
     public float master_volume = 1.0f;
     public float sfx_volume = 1.0f;
 
-    MasterVolScript BGM_Slider;
-    SFX_Script SFX_Slider;
+    public MasterVolScript BGM_Slider;
+    public SFX_Script SFX_Slider;
     Fullscreen screenSize;
 
     public TextAsset asset;
@@ -60,6 +60,7 @@ public class GameSettings : MonoBehaviour
         PlayerPrefs.SetFloat("SFX Volume: ", SFX_Slider.GetComponent<Slider>().value);
 
         //Save Fullscreen Settings
+        fullscreen = Screen.fullScreen ? 1 : 0;
         File.Open("C:\\Users\\Public\\Savegame.txt", FileMode.Create).Dispose();
 
         string s = BGM_Slider.GetComponent<Slider>().value.ToString() + '\n' + SFX_Slider.GetComponent<Slider>().value + '\n' + fullscreen;

@@ -33,6 +33,7 @@ namespace UnityEngine
             invokes.Clear();
             destroys.Clear();
             Physics.contacts.Clear();
+            Physics.ignored.Clear();
             Input.held.Clear();
             Input.last.Clear();
             Input.mousePosition = Vector3.zero;
@@ -212,7 +213,7 @@ namespace UnityEngine
 
         static GameObject Clone(GameObject source, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name) { tag = source.tag };
+            var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
             copy.active = source.activeSelf;
             map[source] = copy;
             map[source.transform] = copy.transform;

@@ -50,6 +50,7 @@ namespace UnityEngine
         internal bool active = true;
 
         public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
         public Transform transform { get; }
         public GameObject gameObject => this;
 

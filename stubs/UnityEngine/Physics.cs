@@ -61,9 +61,17 @@ namespace UnityEngine
         internal Collision(Collider other) { collider = other; }
     }
 
-    static class Physics
+    public static class Physics
     {
         internal static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
+        internal static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
+
+        // The project's layer collision matrix: colliders on these two layers never touch.
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            if (ignore) ignored.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
+            else ignored.Remove((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
+        }
 
         // One fixed step: move, then tell each pair of colliders whose bounds began, went on or stopped overlapping.
         internal static void Step()
@@ -80,7 +88,9 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (a.gameObject != b.gameObject && (Body(a) || Body(b)) && Overlap(a, b)) now.Add((a, b));
+                    int la = a.gameObject.layer, lb = b.gameObject.layer;
+                    if (a.gameObject != b.gameObject && !ignored.Contains((Math.Min(la, lb), Math.Max(la, lb))) && (Body(a) || Body(b)) && Overlap(a, b))
+                        now.Add((a, b));
                 }
             var live = colliders.ToHashSet();
             foreach (var pair in contacts.Where(p => !now.Contains(p) && live.Contains(p.Item1) && live.Contains(p.Item2)).ToList())
