@@ -20,7 +20,7 @@ public class FireScript : MonoBehaviour
         if (coll.gameObject.tag == "Player")
         {
             InFire = true;
-            coll.GetComponent<PlayerHealth>().TakeDamage(0.25f);
+            coll.GetComponent<PlayerController>().playerHealth.TakeDamage(0.25f);
         }
     }
 
@@ -48,7 +48,7 @@ public class FireScript : MonoBehaviour
         if (coll.gameObject.tag == "Player" && InFire == true && burnTriggered == false)
         {
             burnTriggered = true;
-            coll.GetComponent<PlayerHealth>().TakeDamage(0.25f);
+            coll.GetComponent<PlayerController>().playerHealth.TakeDamage(0.25f);
         }
     }
 }

@@ -19,8 +19,8 @@ public class HealthUpgrade : MonoBehaviour
             GetComponent<AudioSource>().PlayOneShot(sound);
 
             //Turn off sprite renderer and collider, will make health invisible and undetectable in game
-            HUD.SendMessage("addtoMaxHealth");
-            HUD.SendMessage("adjustHealth", 100000);
+            collision.GetComponent<PlayerController>().playerHealth.addMaxHealth(1);
+            collision.GetComponent<PlayerController>().playerHealth.adjustHealth(100000);
             GetComponent<SpriteRenderer>().enabled = false;
             GetComponent<SphereCollider>().enabled = false;
             Destroy(this.gameObject, sound.length);

@@ -37,7 +37,7 @@ public class HeavyLaserScript : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player")
         {
-            collision.gameObject.GetComponent<PlayerHealth>().TakeDamage(Damage);
+            collision.gameObject.GetComponent<PlayerController>().playerHealth.TakeDamage(Damage);
         }
         GetComponent<AudioSource>().PlayOneShot(HitAudio);
         GetComponent<Rigidbody>().velocity = Vector3.zero;

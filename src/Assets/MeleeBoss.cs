@@ -45,7 +45,7 @@ public class MeleeBoss : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            player.GetComponent<PlayerHealth>().TakeDamage(0.5f);
+            player.GetComponent<PlayerController>().playerHealth.TakeDamage(0.5f);
         }
     }
 }

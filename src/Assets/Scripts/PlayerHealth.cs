@@ -177,7 +177,6 @@ public class PlayerHealth : MonoBehaviour
     {
         damaged = true;
 
-        currentHealth -= amount;
         healthBar.currentHealth -= amount;
 
         if (currentHealth > 0)
