@@ -21,8 +21,8 @@ public class FlamethrowerAttack : MonoBehaviour
         // Pew
         if (GetComponent<EnemyTrigger>().trigger.attack)
         {
-            Attack();
             GetComponent<NavMeshAgent>().SetDestination(player.transform.position);
+            Attack();
         }
     }
 

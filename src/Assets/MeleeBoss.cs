@@ -27,7 +27,7 @@ public class MeleeBoss : MonoBehaviour
             range = Random.Range(1, 2);
             for (int i = 0; i < range; i++)
             {
-                Instantiate(reinforce, this.transform.position, this.transform.rotation);
+                Instantiate(reinforce, this.transform.position, this.transform.rotation).GetComponent<EnemyTrigger>().trigger = GetComponent<EnemyTrigger>().trigger;
             }
             reinforced = true;
         }
