@@ -20,12 +20,8 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
 
-        public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-        {
-            var delta = target - current;
-            float distance = delta.magnitude;
-            return distance <= maxDistanceDelta || distance == 0f ? target : current + delta / distance * maxDistanceDelta;
-        }
+        public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta) =>
+            Vector3.MoveTowards(current, target, maxDistanceDelta);
 
         public override string ToString() => $"({x:F2}, {y:F2})";
     }
