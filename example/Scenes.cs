@@ -120,9 +120,9 @@ public static class Scenes
 
         var musicSlider = Make("Music Volume");
         musicSlider.AddComponent<AudioSource>();
-        settings.BGM_Slider = musicSlider.AddComponent<MasterVolScript>().Set("MasterVolSlider", musicSlider.AddComponent<Slider>());
+        musicSlider.AddComponent<MasterVolScript>().MasterVolSlider = musicSlider.AddComponent<Slider>();
         var effectsSlider = Make("Effects Volume");
-        settings.SFX_Slider = effectsSlider.AddComponent<SFX_Script>().Set("FxSlider", effectsSlider.AddComponent<Slider>());
+        effectsSlider.AddComponent<SFX_Script>().FxSlider = effectsSlider.AddComponent<Slider>();
         musicSlider.GetComponent<Slider>().value = 1f;
         effectsSlider.GetComponent<Slider>().value = 1f;
         var fullscreen = Make("Fullscreen");

@@ -198,22 +198,22 @@ public class MenuTests
         const string saved = "C:\\Users\\Public\\Savegame.txt";
         File.Delete("PlayerPrefs.txt");
         File.Delete(saved);
-        Screen.fullScreen = true;
+        Screen.fullScreen = false;
         Game.Load("MainMenu");
-        Assert.True(Game.Find<Toggle>("Fullscreen").isOn);
+        Assert.False(Game.Find<Toggle>("Fullscreen").isOn);
         Game.Find<Slider>("Music Volume").value = 0.4f;
         Game.Find<Slider>("Effects Volume").value = 0.3f;
         Game.Find<Fullscreen>("Fullscreen").onClick();
         Engine.Run(1);
         Assert.Equal(0.4f, Game.Find<AudioSource>("Music Volume").volume);
-        Assert.False(Screen.fullScreen);
+        Assert.True(Screen.fullScreen);
         Game.Find<GameSettings>("VolumeController").saveUserSettings();
-        Assert.Equal("0.4\n0.3\n0", File.ReadAllText(saved));
+        Assert.Equal("0.4\n0.3\n1", File.ReadAllText(saved));
+        var fresh = new GameObject("New Settings").AddComponent<GameSettings>();
+        Assert.Equal((0.4f, 0.3f), (fresh.master_volume, fresh.sfx_volume));
 
         Game.Load("MainMenu");
         Assert.Equal(0.4f, Game.Find<AudioSource>("Main Camera").volume);
-        Game.Load();
-        Assert.Equal(0.3f, Game.Find<GameSettings>("VolumeController").sfx_volume);
     }
 }
 

@@ -11,8 +11,8 @@ public class GameSettings : MonoBehaviour
     public float master_volume = 1.0f;
     public float sfx_volume = 1.0f;
 
-    public MasterVolScript BGM_Slider;
-    public SFX_Script SFX_Slider;
+    MasterVolScript BGM_Slider;
+    SFX_Script SFX_Slider;
     Fullscreen screenSize;
 
     public TextAsset asset;
@@ -34,6 +34,8 @@ public class GameSettings : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        BGM_Slider = FindObjectOfType<MasterVolScript>();
+        SFX_Slider = FindObjectOfType<SFX_Script>();
         if (!File.Exists("C:\\Users\\Public\\Savegame.txt"))
             return;
 

@@ -34,6 +34,7 @@ namespace UnityEngine
             GameObject go = target is Component c ? c.gameObject : target as GameObject;
             go.transform.root.gameObject.keep = true;
         }
+        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectsOfType(typeof(T)).FirstOrDefault();
         public static Object[] FindObjectsOfType(Type type)
         {
             var found = Engine.Active().SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
