@@ -69,16 +69,17 @@ public class EnemyTests
     }
 
     [Fact]
-    public void SomeDeadEnemiesDropAPickUp()
+    public void HalfTheDeadEnemiesDropOneOfTheFivePickUps()
     {
         Game.Load();
         var enemy = Game.All<EnemyHealth>()[0].gameObject;
-        var copies = Enumerable.Range(0, 20).Select(i => Object.Instantiate(enemy).GetComponent<EnemyHealth>()).ToList();
+        var copies = Enumerable.Range(0, 60).Select(i => Object.Instantiate(enemy).GetComponent<EnemyHealth>()).ToList();
         Engine.Run(1);
         copies.ForEach(c => c.TakeDamage(5f));
         Engine.Run(1);
-        int drops = Game.All<WeaponPickUp>().Length + Game.All<HealthPickUp>().Length;
-        Assert.InRange(drops, 1, 19);
+        var drops = Game.All<WeaponPickUp>().Select(w => w.name).Concat(Game.All<HealthPickUp>().Select(h => h.name)).ToList();
+        Assert.InRange(drops.Count, 20, 40);
+        Assert.Equal(5, drops.Distinct().Count());
     }
 
     [Fact]

@@ -112,6 +112,8 @@ public class HealthTests
 
         health.TakeDamage(1.5f);
         Assert.Equal(new[] { state.full, state.three_quater, state.empty }, health.playerHealth.Select(g => g.currentImage));
+        health.TakeDamage(0.75f);
+        Assert.Equal(new[] { state.half, state.empty, state.empty }, health.playerHealth.Select(g => g.currentImage));
         health.TakeDamage(5f);
         Assert.Equal(0f, health.currentHealth);
         Assert.All(health.playerHealth, g => Assert.Equal(state.empty, g.currentImage));

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -87,6 +88,26 @@ public class FlowTests
         {
             Game.Find<LoadingScreen>("Loading").Invoke("LoadLevelBoss", 0f);
             Engine.Run(2);
+            Assert.StartsWith(next, Scene);
+        }
+    }
+
+    [Fact]
+    public void DeathReloadsTheZoneAndTheTeleporterGoesToTheNext()
+    {
+        foreach (var (zone, again, next) in new[] { ("Engineering#1", "Engineering#", "Barracks#"), ("Barracks#1", "Barracks#", "Refuel#"),
+            ("Refuel#1", "Refuel#", "Hangar#"), ("Hangar#1", "Hangar#", "BossScene"), ("HQ#1", "BossScene", "BossScene"), ("BossScene", "BossScene", "Credits") })
+        {
+            Game.Load(zone);
+            Game.Find<LoadingScreen>("Loading").LoadLevels();
+            Engine.Run(1);
+            Assert.StartsWith(again, Scene);
+            Game.Load(zone);
+            var teleporter = Scenes.Make("Teleporter").AddComponent<TeleportPlayer>();
+            teleporter.bossHealth = Game.All<BossHealth>().FirstOrDefault() ?? Scenes.Make("Boss").AddComponent<BossHealth>();
+            Engine.Run(1);
+            teleporter.LoadLevels();
+            Engine.Run(1);
             Assert.StartsWith(next, Scene);
         }
     }
