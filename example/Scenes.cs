@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.AI;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -106,7 +105,6 @@ public static class Scenes
         var music = Make("Music");
         music.AddComponent<AudioSource>();
         music.AddComponent<Survival>();
-        Make("EventSystem").AddComponent<EventSystem>();
         var settings = Make("VolumeController", "VolumeController").AddComponent<GameSettings>();
 
         foreach (var (name, tag, scene) in new[] { ("Start", "StartButton", ""), ("Exit", "ExitButton", ""), ("Credits", "Untagged", "Credits") })
@@ -173,7 +171,6 @@ public static class Scenes
         hud.TriGun = Art("TriGun");
         hud.Scatter = Art("Scatter");
         hud.pController = live;
-        gunScript.HUD = hud;
 
         var healthUI = Make("HealthUI");
         var health = healthUI.AddComponent<PlayerHealth>();
@@ -187,7 +184,6 @@ public static class Scenes
         Make("PlayerSpawner").AddComponent<PlayerSpawner>();
 
         var master = Make("MasterController").AddComponent<MasterController>();
-        master.DeathAudio = Sound("Game Over");
         master.Enemy_HUD = Make("Enemy Count");
         master.Enemy_HUD.AddComponent<Text>();
         master.Enemy_HUD.AddComponent<EnemyCounterScript>();
@@ -258,7 +254,8 @@ public static class Scenes
         {
             var shield = Make("BossShield", "BossShield", parent: null, x: 4f * (i - 1.5f), z: 24f);
             shield.AddComponent<BoxCollider>();
-            shield.AddComponent<SphereCollider>().Set("isTrigger", true).radius = 1.5f;
+            var reach = shield.AddComponent<SphereCollider>();
+            (reach.isTrigger, reach.radius) = (true, 1.5f);
             shield.AddComponent<BossShield>().Set("center", boss.transform).player = health;
         }
     }
@@ -279,7 +276,7 @@ public static class Scenes
         e.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
         e.AddComponent<EnemyTrigger>();
         Make("Sprite", parent: e).AddComponent<SpriteRenderer>();
-        e.AddComponent<EnemyHealth>().Set("audioDrop", audioDrop).Set("deathaudio", Sound("Enemy Death"));
+        e.AddComponent<EnemyHealth>().audioDrop = audioDrop;
         return e;
     }
 
@@ -326,13 +323,7 @@ public static class Scenes
     // Sets an inspector field, public or [SerializeField], as the scene file would.
     public static T Set<T>(this T target, string field, object value)
     {
-        for (var t = target.GetType(); t != null; t = t.BaseType)
-        {
-            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) { f.SetValue(target, value); return target; }
-            var p = t.GetProperty(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
-            if (p != null) { p.SetValue(target, value); return target; }
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+        return target;
     }
 }

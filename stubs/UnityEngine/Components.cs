@@ -61,10 +61,7 @@ namespace UnityEngine
     // A blank placeholder for the game's art.
     public class Sprite : Object { }
 
-    public class TextAsset : Object
-    {
-        public string text { get; set; }
-    }
+    public class TextAsset : Object { }
 
     public class Animation : Behaviour { }
 

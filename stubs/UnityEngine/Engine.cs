@@ -110,7 +110,7 @@ namespace UnityEngine
 
         static void CallAll(string method)
         {
-            foreach (var b in Running().Where(b => b.started && b.enabled && !b.destroyed))
+            foreach (var b in Running().Where(b => b.started && b.enabled))
                 Call(b, method, new object[0]);
         }
 
@@ -123,13 +123,19 @@ namespace UnityEngine
             return methods[(type, name)] = found;
         }
 
-        // Calls a script's method; an exception in it is logged with its stack and the frame goes on.
-        static void Call(MonoBehaviour target, string name, object[] args)
+        // Calls a script's method, if it has one; an exception in it is logged with its stack and the frame goes on,
+        // unless the caller takes it.
+        static bool Call(MonoBehaviour target, string name, object[] args, bool rethrow = false)
         {
             var m = Method(target.GetType(), name);
-            if (m == null) return;
+            if (m == null) return false;
             try { m.Invoke(target, Arguments(m, args)); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+            catch (TargetInvocationException e)
+            {
+                if (rethrow) ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                Debug.LogException(e.InnerException);
+            }
+            return true;
         }
 
         static object[] Arguments(MethodInfo m, object[] args)
@@ -146,18 +152,7 @@ namespace UnityEngine
         internal static bool Send(GameObject target, string name, object[] args, bool logErrors)
         {
             bool received = false;
-            foreach (var b in target.components.OfType<MonoBehaviour>().ToList())
-            {
-                var m = Method(b.GetType(), name);
-                if (m == null) continue;
-                received = true;
-                try { m.Invoke(b, Arguments(m, args)); }
-                catch (TargetInvocationException e)
-                {
-                    if (logErrors) Debug.LogException(e.InnerException);
-                    else ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                }
-            }
+            foreach (var b in target.components.OfType<MonoBehaviour>().ToList()) received |= Call(b, name, args, !logErrors);
             return received;
         }
 

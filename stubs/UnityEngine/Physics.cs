@@ -67,11 +67,7 @@ namespace UnityEngine
         internal static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
 
         // The project's layer collision matrix: colliders on these two layers never touch.
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
-        {
-            if (ignore) ignored.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
-            else ignored.Remove((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
-        }
+        public static void IgnoreLayerCollision(int layer1, int layer2) => ignored.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
 
         // One fixed step: move, then tell each pair of colliders whose bounds began, went on or stopped overlapping.
         internal static void Step()
