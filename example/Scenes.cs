@@ -55,13 +55,13 @@ public static class Scenes
 
         healthPickUp = PickUp("Health PickUp");
         healthPickUp.AddComponent<HealthPickUp>().Set("collectHealth", Sound("Health"));
-        Engine.Register("Pick-Ups\\Health PickUp", healthPickUp);
+        Engine.Register("Pick-Ups/Health PickUp", healthPickUp);
         string[] weapons = { "Default Laser", "Wide Laser", "Tri Laser", "Spread Shot" };
         for (int i = 0; i < weapons.Length; i++)
         {
             var pickUp = PickUp(weapons[i]);
             pickUp.AddComponent<WeaponPickUp>().Set("weaponType", i).Set("collectWeapon", Sound("Weapon"));
-            Engine.Register("Pick-Ups\\" + weapons[i], pickUp);
+            Engine.Register("Pick-Ups/" + weapons[i], pickUp);
         }
 
         enemy = Enemy("Light Ranged Enemy");
@@ -79,13 +79,13 @@ public static class Scenes
         robot.AddComponent<EnemyTrigger>();
         robot.AddComponent<RobotSuperSolider>();
 
-        Engine.Register("Lasers\\LaserBlast", blast);
-        Engine.Register("Lasers\\HomingBlast", homing);
-        Engine.Register("Lasers\\Wave", wave);
-        Engine.Register("Lasers\\MultiShot", multiShot);
-        Engine.Register("Enemies\\Light HQ Guard", guard);
-        Engine.Register("Enemies\\Robot Super-Soldier", robot);
-        Engine.Register("Sounds\\R2D2a", Sound("R2D2a"));
+        Engine.Register("Lasers/LaserBlast", blast);
+        Engine.Register("Lasers/HomingBlast", homing);
+        Engine.Register("Lasers/Wave", wave);
+        Engine.Register("Lasers/MultiShot", multiShot);
+        Engine.Register("Enemies/Light HQ Guard", guard);
+        Engine.Register("Enemies/Robot Super-Soldier", robot);
+        Engine.Register("Sounds/R2D2a", Sound("R2D2a"));
 
         SceneManager.sceneLoaded += (scene, mode) =>
         {

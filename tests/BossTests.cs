@@ -147,6 +147,11 @@ public class FinalBossTests
         Assert.True(server.getIsStunned());
         Assert.True(player.Frozen);
         Assert.Equal(100f, server.health);
+        var crate = Scenes.Make("Crate", x: at.x - 2f, z: at.z);
+        crate.AddComponent<Rigidbody>();
+        crate.AddComponent<BoxCollider>();
+        Engine.Run(2);
+        Assert.True(player.Frozen);
     }
 
     [Fact]

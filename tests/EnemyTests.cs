@@ -105,6 +105,7 @@ public class EnemyTests
         Scenes.Make("Bomber", parent: plane).AddComponent<LightAircraftBomber>();
         plane.AddComponent<LightAircraftAttack>();
         Game.Place(player, 0f, 20f, 2);
+        Assert.True(plane.transform.position.z < 31.6f);
         Assert.False(plane.GetComponent<BoxCollider>().enabled);
         Assert.Equal(0.5f, plane.GetComponentInChildren<SpriteRenderer>().color.a);
         Assert.Equal(player.transform.position, plane.GetComponent<NavMeshAgent>().destination);
@@ -117,12 +118,18 @@ public class EnemyTests
     public void TheHeavyAircraftChasesAndItsHomingBlastHurtsThePlayer()
     {
         var player = Game.Load();
+        Object.Instantiate((GameObject)Resources.Load("Lasers/HomingBlast"), new Vector3(0f, 0f, 3f), Quaternion.Euler(0f, 180f, 0f));
+        Engine.Run(5);
+        Assert.Equal(2.75f, Game.Health);
+        Game.Place(player, 5f, 0f, 30);
+        Assert.Equal(2.75f, Game.Health);
+
         var plane = Enemy(0f, 30f, typeof(HeavyAircraftGun));
         Scenes.Make("Bomber", parent: plane).AddComponent<HeavyAircraftBomber>();
         plane.AddComponent<HeavyAircraftAttack>();
         Game.Place(player, 0f, 20f, 60);
         Assert.True(plane.transform.position.z < 30f);
-        Assert.Equal(2.75f, Game.Health);
+        Assert.Equal(2.5f, Game.Health);
     }
 
     [Fact]
@@ -130,7 +137,7 @@ public class EnemyTests
     {
         var player = Game.Load();
         Enemy(5f, 25f, typeof(HeavyHQGun), typeof(HeavyHQAttack));
-        var guard = Object.Instantiate((GameObject)Resources.Load("Enemies\\Light HQ Guard"), new Vector3(0f, 0f, 5f), Quaternion.identity);
+        var guard = Object.Instantiate((GameObject)Resources.Load("Enemies/Light HQ Guard"), new Vector3(0f, 0f, 5f), Quaternion.identity);
         var laser = Object.Instantiate(player.GetComponentInChildren<PlayerGunScript>().bullet, new Vector3(0f, 0f, 3f), Quaternion.identity);
         Engine.Run(10);
         Assert.True(laser.GetComponent<Rigidbody>().velocity.z < 0f);
@@ -147,21 +154,43 @@ public class EnemyTests
     public void HQSpawnersAndReinforcementsCallInGuards()
     {
         var player = Game.Load();
-        var spawner = Enemy(5f, 25f, null);
-        spawner.AddComponent<AudioSource>();
-        Scenes.Make("Point", parent: Scenes.Make("Spawner", parent: spawner, z: 2f));
-        spawner.AddComponent<HQSpawner>();
+        var spawner = HQSpawner();
         Engine.Run(3);
-        Assert.Equal("R2D2a", spawner.GetComponent<AudioSource>().clip.name);
+        Assert.Null(spawner.GetComponent<AudioSource>().clip);
         Assert.Empty(Game.All<LightHQGuardAttack>());
         Game.Place(player, 0f, 20f, 3);
-        Assert.Single(Game.All<LightHQGuardAttack>());
+        Assert.Equal("R2D2a", spawner.GetComponent<AudioSource>().clip.name);
 
-        var call = Scenes.Make("Radio");
-        Scenes.Make("Point", parent: Scenes.Make("Spawner", parent: call));
-        call.AddComponent<Reinforcements>();
-        Engine.Run(3);
-        Assert.Equal(2, Game.All<LightHQGuardAttack>().Length);
+        // Each call brings one or two guards, to its first and second points.
+        for (int i = 0; i < 6; i++)
+        {
+            if (i > 0) HQSpawner();
+            var call = Scenes.Make("Radio");
+            SpawnPoints(call);
+            call.AddComponent<Reinforcements>();
+            Engine.Run(1);
+        }
+        var xs = Game.All<LightHQGuardAttack>().Select(g => g.transform.position.x).ToList();
+        Assert.Equal(6, xs.Count(x => x == 2f));
+        Assert.Equal(6, xs.Count(x => x == -3f));
+        Assert.Contains(8f, xs);
+        Assert.Contains(3f, xs);
+    }
+
+    static GameObject HQSpawner()
+    {
+        var spawner = Enemy(5f, 25f, null);
+        spawner.AddComponent<AudioSource>();
+        SpawnPoints(spawner);
+        spawner.AddComponent<HQSpawner>();
+        return spawner;
+    }
+
+    static void SpawnPoints(GameObject parent)
+    {
+        var points = Scenes.Make("Spawner", parent: parent, z: 2f);
+        Scenes.Make("Point", parent: points, x: -3f);
+        Scenes.Make("Point", parent: points, x: 3f);
     }
 
     [Fact]

@@ -91,6 +91,7 @@ public class PlayerLevelTests
         gun.ChangeGun(2);
         Engine.Run(6);
         Assert.Equal(7, Game.All<LaserScript>().Length);
+        Assert.Equal(Color.white, gun.bullet.GetComponent<Light>().color);
     }
 }
 
@@ -134,12 +135,17 @@ public class HealthTests
     [Fact]
     public void TheMaximumGrowsAGearAtATimeUpToEight()
     {
-        Game.Load();
+        Engine.Reset();
+        Scenes.Install();
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => GameObject.Find("HealthUI").transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Engineering#1");
+        Engine.Run(2);
         var health = Game.Find<PlayerHealth>("HealthUI");
         for (int i = 0; i < 7; i++) health.addMaxHealth(1);
         Assert.Equal(8f, health.maxHealth);
         Assert.Equal(8, health.playerHealth.Count);
         Assert.Equal(8, health.GetComponentsInChildren<Gear>().Length);
+        Assert.All(health.playerHealth, g => Assert.Equal(Vector3.one, g.transform.localScale));
         health.adjustHealth(3f);
         Assert.Equal(8f, health.currentHealth);
     }
@@ -154,7 +160,7 @@ public class PickUpTests
     {
         var player = Game.Load();
         var hud = Game.Find<HUD>("HUD 1");
-        var pickUp = Object.Instantiate((GameObject)Resources.Load("Pick-Ups\\Tri Laser"), new Vector3(5f, 0f, 5f), Quaternion.identity);
+        var pickUp = Object.Instantiate((GameObject)Resources.Load("Pick-Ups/Tri Laser"), new Vector3(5f, 0f, 5f), Quaternion.identity);
         Engine.Run(1);
         Game.Place(player, 5f, 5f, 10);
         Assert.Equal(2, player.GetComponentInChildren<PlayerGunScript>().GunType);
@@ -162,7 +168,7 @@ public class PickUpTests
         Assert.True(pickUp == null);
 
         player.playerHealth.TakeDamage(1f);
-        Object.Instantiate((GameObject)Resources.Load("Pick-Ups\\Health PickUp"), new Vector3(-5f, 0f, 5f), Quaternion.identity);
+        Object.Instantiate((GameObject)Resources.Load("Pick-Ups/Health PickUp"), new Vector3(-5f, 0f, 5f), Quaternion.identity);
         Game.Place(player, -5f, 5f);
         Assert.Equal(3f, Game.Health);
 

@@ -74,6 +74,9 @@ public class FlowTests
         Assert.True(Game.Find<Canvas>("Loading").enabled);
         Assert.False(music.isPlaying);
         Assert.Equal(0, gun.GunType);
+        gun.ChangeGun(2);
+        Engine.Run(1);
+        Assert.Equal(2, gun.GunType);
         Engine.Run(110);
         Assert.StartsWith("Barracks#", Scene);
         Assert.Equal(3f, Game.Health);
@@ -84,7 +87,7 @@ public class FlowTests
     public void BossesLeadZoneByZoneToTheBossSceneThenTheCredits()
     {
         Game.Load("Engineering#1");
-        foreach (var next in new[] { "Barracks#", "Refuel#", "Hangar#", "BossScene", "Credits" })
+        foreach (var next in new[] { "Barracks#", "Refuel#", "Hangar#", "HQ#", "BossScene", "Credits" })
         {
             Game.Find<LoadingScreen>("Loading").Invoke("LoadLevelBoss", 0f);
             Engine.Run(2);
@@ -96,7 +99,7 @@ public class FlowTests
     public void DeathReloadsTheZoneAndTheTeleporterGoesToTheNext()
     {
         foreach (var (zone, again, next) in new[] { ("Engineering#1", "Engineering#", "Barracks#"), ("Barracks#1", "Barracks#", "Refuel#"),
-            ("Refuel#1", "Refuel#", "Hangar#"), ("Hangar#1", "Hangar#", "BossScene"), ("HQ#1", "BossScene", "BossScene"), ("BossScene", "BossScene", "Credits") })
+            ("Refuel#1", "Refuel#", "Hangar#"), ("Hangar#1", "Hangar#", "HQ#"), ("HQ#1", "HQ#", "BossScene"), ("BossScene", "BossScene", "Credits") })
         {
             Game.Load(zone);
             Game.Find<LoadingScreen>("Loading").LoadLevels();

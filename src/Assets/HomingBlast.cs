@@ -49,6 +49,7 @@ public class HomingBlast : MonoBehaviour
         GetComponent<ParticleSystem>().Play();
         GetComponent<ParticleSystem>().Emit(10);
         GetComponent<Light>().enabled = false;
+        GetComponent<Collider>().enabled = false;
         Invoke("KillMe", 1f);
     }
     void KillMe()

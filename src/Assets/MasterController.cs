@@ -33,7 +33,7 @@ public class MasterController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         float health = Player.GetComponent<PlayerController>().playerHealth.currentHealth;
-        if (health <= 0)
+        if (health <= 0 && Player_Alive)
         {
             Player_Alive = false;
 

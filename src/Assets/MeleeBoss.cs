@@ -14,7 +14,7 @@ public class MeleeBoss : MonoBehaviour
     {
         player = GameObject.FindGameObjectWithTag("Player");
 
-        reinforce = (GameObject)Resources.Load("Enemies\\Robot Super-Soldier");
+        reinforce = (GameObject)Resources.Load("Enemies/Robot Super-Soldier");
 
         reinforced = false;
     }

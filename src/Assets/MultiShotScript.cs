@@ -31,6 +31,7 @@ public class MultiShotScript : MonoBehaviour {
         {
             if (!Detonated)
             {
+                Color standard = Laser.GetComponent<Light>().color;
                 foreach (Transform Gun in Guns)
                 {
                     Laser.transform.position = Gun.position;
@@ -39,6 +40,7 @@ public class MultiShotScript : MonoBehaviour {
                     
                     Instantiate(Laser);
                 }
+                Laser.GetComponent<Light>().color = standard;
                 Detonated = true;
             }
             GetComponent<SphereCollider>().enabled = false;

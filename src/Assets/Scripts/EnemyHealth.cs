@@ -55,23 +55,23 @@ public class EnemyHealth : MonoBehaviour
             switch (dropping)
             {
                 case 1:
-                    drop = (GameObject)Resources.Load("Pick-Ups\\Default Laser");
+                    drop = (GameObject)Resources.Load("Pick-Ups/Default Laser");
                     Instantiate(drop, transform.position, drop.transform.rotation);
                     break;
                 case 2:
-                    drop = (GameObject)Resources.Load("Pick-Ups\\Health PickUp");
+                    drop = (GameObject)Resources.Load("Pick-Ups/Health PickUp");
                     Instantiate(drop, transform.position, drop.transform.rotation);
                     break;
                 case 3:
-                    drop = (GameObject)Resources.Load("Pick-Ups\\Spread Shot");
+                    drop = (GameObject)Resources.Load("Pick-Ups/Spread Shot");
                     Instantiate(drop, transform.position, drop.transform.rotation);
                     break;
                 case 4:
-                    drop = (GameObject)Resources.Load("Pick-Ups\\Tri Laser");
+                    drop = (GameObject)Resources.Load("Pick-Ups/Tri Laser");
                     Instantiate(drop, transform.position, drop.transform.rotation);
                     break;
                 case 5:
-                    drop = (GameObject)Resources.Load("Pick-Ups\\Wide Laser");
+                    drop = (GameObject)Resources.Load("Pick-Ups/Wide Laser");
                     Instantiate(drop, transform.position, drop.transform.rotation);
                     break;
 

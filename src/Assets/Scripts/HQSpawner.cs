@@ -13,10 +13,10 @@ public class HQSpawner : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        walkietalkie = (AudioClip)Resources.Load("Sounds\\R2D2a");
+        walkietalkie = (AudioClip)Resources.Load("Sounds/R2D2a");
         agent = GetComponent<NavMeshAgent>();
         source = GetComponent<AudioSource>();
-        reinforce = (GameObject)Resources.Load("Enemies\\Light HQ Guard");
+        reinforce = (GameObject)Resources.Load("Enemies/Light HQ Guard");
         reinforced = false;
     }
 
@@ -26,10 +26,10 @@ public class HQSpawner : MonoBehaviour
         if(!reinforced && agent.remainingDistance <= 0)
         {
             agent.Stop();
-            source.PlayOneShot(walkietalkie);
             if (GetComponent<EnemyTrigger>().trigger.attack)
             {
-                range = UnityEngine.Random.Range(1, 2);
+                source.PlayOneShot(walkietalkie);
+                range = UnityEngine.Random.Range(1, 3);
                 for (int i = 0; i < range; i++)
                 {
                     Instantiate(reinforce, transform.Find("Spawner").GetChild(i).transform.position, transform.Find("Spawner").GetChild(i).transform.rotation);

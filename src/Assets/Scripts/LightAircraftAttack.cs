@@ -20,6 +20,7 @@ public class LightAircraftAttack : MonoBehaviour
     void Start()
     {
         player = GameObject.FindGameObjectWithTag("Player");
+        previous_speed = GetComponent<UnityEngine.AI.NavMeshAgent>().speed;
     }
 
     // Update is called once per frame
@@ -51,13 +52,12 @@ public class LightAircraftAttack : MonoBehaviour
     private void Attack2()
         {
             GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(player.transform.position);
-            previous_speed = GetComponent<UnityEngine.AI.NavMeshAgent>().speed;
             GetComponent<UnityEngine.AI.NavMeshAgent>().speed = UnityEngine.GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().Speed * 3f;
             if (GetComponent<UnityEngine.AI.NavMeshAgent>().remainingDistance <= 10)
             {
                 gun2.Invoke("FireGun", 0.1f);
                 stealth = false;
+                GetComponent<UnityEngine.AI.NavMeshAgent>().speed = previous_speed;
             }
-            GetComponent<UnityEngine.AI.NavMeshAgent>().speed = previous_speed;
         }
 }

@@ -10,6 +10,7 @@ public class LoadingScreen : MonoBehaviour
     private string[] scenes2 = new string[] { "Barracks#1", "Barracks#2", "Barracks#3", "Barracks#4", "Barracks#5" };
     private string[] scenes3 = new string[] { "Refuel#1", "Refuel#2", "Refuel#3", "Refuel#4", "Refuel#5" };
     private string[] scenes4 = new string[] { "Hangar#1", "Hangar#2", "Hangar#3", "Hangar#4", "Hangar#5" };
+    private string[] scenes5 = new string[] { "HQ#1", "HQ#2", "HQ#3", "HQ#4", "HQ#5" };
 
     // Load next random levels
     public void LoadLevels()
@@ -34,6 +35,10 @@ public class LoadingScreen : MonoBehaviour
         else if (current_level.StartsWith("Hangar"))
         {
             SceneManager.LoadScene(scenes4[Random.Range(0, scenes3.Length)]);
+        }
+        else if (current_level.StartsWith("HQ"))
+        {
+            SceneManager.LoadScene(scenes5[Random.Range(0, scenes5.Length)]);
         }
         else
         {
@@ -60,6 +65,10 @@ public class LoadingScreen : MonoBehaviour
             SceneManager.LoadScene(scenes4[Random.Range(0, scenes4.Length)]);
         }
         else if (current_level.StartsWith("Hangar"))
+        {
+            SceneManager.LoadScene(scenes5[Random.Range(0, scenes5.Length)]);
+        }
+        else if (current_level.StartsWith("HQ"))
         {
             SceneManager.LoadScene("BossScene");
         }

@@ -69,6 +69,7 @@ public class PlayerGunScript : MonoBehaviour {
                 if (ShootDelay >= ShootDelayMax)
                 {
                     ShootDelay = 0;
+                    Color standard = bullet.GetComponent<Light>().color;
                     bullet.GetComponent<Light>().color = new Color(0.905f, 0.525f, 0f);
                     bullet.transform.position = transform.position;
                     bullet.transform.rotation = transform.rotation;
@@ -79,6 +80,7 @@ public class PlayerGunScript : MonoBehaviour {
                     bullet.transform.position = LeftGun.transform.position;
                     bullet.transform.rotation = LeftGun.transform.rotation;
                     Instantiate(bullet);
+                    bullet.GetComponent<Light>().color = standard;
                 }
                 break;
             case 3:

@@ -87,7 +87,7 @@ public class PlayerHealth : MonoBehaviour
             pos += gap;
             Gear g = Instantiate(gear, pos, Quaternion.identity) as Gear;
             g.transform.SetParent(this.transform);
-            g.transform.localScale.Set(1f, 1f, 1f);
+            g.transform.localScale = new Vector3(1f, 1f, 1f);
             g.changeImages(state.full);
             playerHealth.Add(g);
         }
@@ -123,7 +123,7 @@ public class PlayerHealth : MonoBehaviour
                 pos += gap;
                 Gear g = Instantiate(gear, pos, Quaternion.identity) as Gear;
                 g.transform.SetParent(this.transform);
-                g.transform.localScale.Set(1f, 1f, 1f);
+                g.transform.localScale = new Vector3(1f, 1f, 1f);
                 playerHealth.Add(g);
             }
 

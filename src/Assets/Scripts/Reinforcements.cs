@@ -9,7 +9,7 @@ public class Reinforcements : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        reinforce = (GameObject)Resources.Load("Enemies\\Light HQ Guard");
+        reinforce = (GameObject)Resources.Load("Enemies/Light HQ Guard");
         reinforced = false;
     }
 	
@@ -17,7 +17,7 @@ public class Reinforcements : MonoBehaviour {
 	void Update () {
         if (!reinforced)
         {
-            range = Random.Range(1, 2);
+            range = Random.Range(1, 3);
             for (int i = 0; i < range; i++)
             {
                 Instantiate(reinforce, transform.Find("Spawner").GetChild(i).transform.position, transform.Find("Spawner").GetChild(i).transform.rotation);

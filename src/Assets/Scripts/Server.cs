@@ -150,7 +150,7 @@ public class Server : MonoBehaviour {
         {
             player.Frozen = true;
         }
-        else
+        else if (_other.gameObject.tag == "Player")
         {
             player.Frozen = false;
         }

@@ -51,7 +51,7 @@ public class TeleportPlayer : MonoBehaviour
         }
         else if (current_level.StartsWith("Hangar"))
         {
-            SceneManager.LoadScene("BossScene");
+            SceneManager.LoadScene(scenes5[Random.Range(0, scenes5.Length)]);
         }
         else if (current_level.StartsWith("HQ"))
         {
