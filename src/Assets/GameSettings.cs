@@ -44,7 +44,7 @@ public class GameSettings : MonoBehaviour
         string[] lines = s.Split('\n');
 
         foreach (string line in lines)
-            Debug.Log(line.ToString());
+            Debug.Log(line);
     }
 
     // Update is called once per frame

@@ -26,8 +26,8 @@ public class MasterController : MonoBehaviour {
         Enemies_Count = 0;
         Player = GameObject.FindGameObjectWithTag("Player");
 
-        (pause.GetComponent<Canvas>()).enabled = false;
-        (load.GetComponent<Canvas>()).enabled = false;
+        pause.GetComponent<Canvas>().enabled = false;
+        load.GetComponent<Canvas>().enabled = false;
     }
 	
 	// Update is called once per frame
@@ -40,8 +40,8 @@ public class MasterController : MonoBehaviour {
             GameObject MainCamera = GameObject.FindWithTag("MainCamera");
             MainCamera.GetComponent<CameraScript>().locked = false;
 
-            (load.GetComponent<Canvas>()).enabled = true;
-            if((load.GetComponent<Canvas>()).enabled == true)
+            load.GetComponent<Canvas>().enabled = true;
+            if(load.GetComponent<Canvas>().enabled == true)
             {
                 allAudio = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
 
@@ -61,7 +61,7 @@ public class MasterController : MonoBehaviour {
         {
             Time.timeScale = 0.0f;
             Player.GetComponent<PlayerController>().Frozen = true;
-            (pause.GetComponent<Canvas>()).enabled = true;
+            pause.GetComponent<Canvas>().enabled = true;
         }
     }
 

@@ -17,7 +17,7 @@ public class HeavyAircraftBomber : MonoBehaviour
     {
         if (ShootDelay <= 0) //if the ShotDelay is exhausted
         {
-            Instantiate((Resources.Load("Lasers/MultiShot")), transform.position,
+            Instantiate(Resources.Load("Lasers/MultiShot"), transform.position,
                 transform.rotation); //shoot the Multishot!
             ShootDelay = 60; //change delay
         }

@@ -17,7 +17,7 @@ public class HeavyAircraftGun : MonoBehaviour
     {
         if (ShootDelay <= 0) //if the ShotDelay is exhausted
         {
-            Instantiate((Resources.Load("Lasers/HomingBlast")), transform.position, transform.rotation); //shoot the HomingBlast!
+            Instantiate(Resources.Load("Lasers/HomingBlast"), transform.position, transform.rotation); //shoot the HomingBlast!
             ShootDelay = 60; //change delay
         }
 

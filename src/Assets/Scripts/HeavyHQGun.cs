@@ -14,7 +14,7 @@ public class HeavyHQGun : MonoBehaviour
     {
         if (ShootDelay <= 0)
         {
-            Instantiate((Resources.Load("Lasers/MultiShot")), transform.position, transform.rotation);
+            Instantiate(Resources.Load("Lasers/MultiShot"), transform.position, transform.rotation);
             ShootDelay = 60;
         }
 

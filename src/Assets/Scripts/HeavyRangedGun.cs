@@ -16,7 +16,7 @@ public class HeavyRangedGun : MonoBehaviour
     {
         if (ShootDelay <= 0) //if the shoot delay is exhausted
         {
-            Instantiate((Resources.Load("Lasers/Wave")), transform.position, transform.rotation); //instantiate(create) our projectile object
+            Instantiate(Resources.Load("Lasers/Wave"), transform.position, transform.rotation); //instantiate(create) our projectile object
             ShootDelay = 100; //then set the delay to a much larger value
         }
 
@@ -27,7 +27,7 @@ public class HeavyRangedGun : MonoBehaviour
     {
         if (ShootDelay <= 0)
         {
-            Instantiate((Resources.Load("Lasers/Wave")), transform.position, transform.rotation);
+            Instantiate(Resources.Load("Lasers/Wave"), transform.position, transform.rotation);
             ShootDelay = 100;
         }
 

@@ -17,7 +17,7 @@ public class LightAircraftGun : MonoBehaviour
     {
         if (ShootDelay <= 0) //if the ShotDelay is exhausted
         {
-            Instantiate((Resources.Load("Lasers/LaserBlast")), transform.position,
+            Instantiate(Resources.Load("Lasers/LaserBlast"), transform.position,
                 transform.rotation); //shoot the Bullet!
             ShootDelay = 60; //change delay
         }

@@ -16,7 +16,7 @@ public class LightRangedGun : MonoBehaviour
     {
         if (ShootDelay <= 0) //if the shoot delay is exhausted
         {
-            Instantiate((Resources.Load("Lasers/LaserBlast")), transform.position, transform.rotation); //instantiate(create) our projectile object
+            Instantiate(Resources.Load("Lasers/LaserBlast"), transform.position, transform.rotation); //instantiate(create) our projectile object
             ShootDelay = 60; //then set the delay to a much larger value
         }
         ShootDelay--;

@@ -85,7 +85,7 @@ public class PlayerHealth : MonoBehaviour
         for (int i = 0; i < maxHealth; i++)
         {
             pos += gap;
-            Gear g = Instantiate(gear, pos, Quaternion.identity) as Gear;
+            Gear g = Instantiate(gear, pos, Quaternion.identity);
             g.transform.SetParent(this.transform);
             g.transform.localScale = new Vector3(1f, 1f, 1f);
             g.changeImages(state.full);
@@ -121,7 +121,7 @@ public class PlayerHealth : MonoBehaviour
             for (int i = 0; i < amount; i++)
             {
                 pos += gap;
-                Gear g = Instantiate(gear, pos, Quaternion.identity) as Gear;
+                Gear g = Instantiate(gear, pos, Quaternion.identity);
                 g.transform.SetParent(this.transform);
                 g.transform.localScale = new Vector3(1f, 1f, 1f);
                 playerHealth.Add(g);
