@@ -145,14 +145,14 @@ public class PlayerHealth : MonoBehaviour
 
         if (checkCurrent != currentHealth)
         {
-            float test = checkCurrent - currentHealth;
-            if (test == 0.25F)
+            float missing = checkCurrent - currentHealth;
+            if (missing == 0.25F)
                 playerHealth[checkCurrent - 1].changeImages(state.quater);
 
-            if (test == 0.5F)
+            if (missing == 0.5F)
                 playerHealth[checkCurrent - 1].changeImages(state.half);
 
-            if (test == 0.75)
+            if (missing == 0.75)
                 playerHealth[checkCurrent - 1].changeImages(state.three_quater);
         }
     }
