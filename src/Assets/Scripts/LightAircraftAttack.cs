@@ -52,7 +52,7 @@ public class LightAircraftAttack : MonoBehaviour
     private void Attack2()
         {
             GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(player.transform.position);
-            GetComponent<UnityEngine.AI.NavMeshAgent>().speed = UnityEngine.GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().Speed * 3f;
+            GetComponent<UnityEngine.AI.NavMeshAgent>().speed = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().Speed * 3f;
             if (GetComponent<UnityEngine.AI.NavMeshAgent>().remainingDistance <= 10)
             {
                 gun2.Invoke("FireGun", 0.1f);
