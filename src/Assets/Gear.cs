@@ -10,7 +10,7 @@ public class Gear : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        currentImage = 0;
+        currentImage = state.full;
         transform.localScale.Set(1f, 1f, 1f);
     }
 
@@ -28,8 +28,8 @@ public class Gear : MonoBehaviour
 
     public void reset()
     {
-        currentImage = 0;
-        GetComponent<Image>().sprite = imageStates[0];
+        currentImage = state.full;
+        GetComponent<Image>().sprite = imageStates[state.full];
     }
 }
 
