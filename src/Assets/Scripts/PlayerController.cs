@@ -17,7 +17,7 @@ public class PlayerController : MonoBehaviour {
     public float stunTime;
     static PlayerController instance;
     public bool Frozen;
-    Quaternion calibartionQuaternion;
+    Quaternion calibrationQuaternion;
     public TouchPad touch;
 
     public AudioClip DeathAudio;
@@ -88,13 +88,13 @@ public class PlayerController : MonoBehaviour {
     }
     void calibrateAccelerometer()
     {
-        Vector3 accalerationSnapshot = Input.acceleration;
-        Quaternion rotateQuaternion = Quaternion.FromToRotation(new Vector3(0.0f, 0.0f, -1.0f), accalerationSnapshot);
-        calibartionQuaternion = Quaternion.Inverse(rotateQuaternion);
+        Vector3 accelerationSnapshot = Input.acceleration;
+        Quaternion rotateQuaternion = Quaternion.FromToRotation(new Vector3(0.0f, 0.0f, -1.0f), accelerationSnapshot);
+        calibrationQuaternion = Quaternion.Inverse(rotateQuaternion);
     }
     Vector3 fixAcceleration(Vector3 acceleration)
     {
-        Vector3 fixedAcceleration = calibartionQuaternion * acceleration;
+        Vector3 fixedAcceleration = calibrationQuaternion * acceleration;
         return fixedAcceleration;
     }
     void PlayerMove() {
