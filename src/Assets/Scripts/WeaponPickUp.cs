@@ -20,9 +20,9 @@ public class WeaponPickUp : MonoBehaviour
         HUD = GameObject.FindGameObjectWithTag("HUD").GetComponent<HUD>();
     }
 
-    void OnTriggerEnter(Collider _weaponPickUp)
+    void OnTriggerEnter(Collider other)
     {
-        if(_weaponPickUp.gameObject.tag == "Player")
+        if(other.gameObject.tag == "Player")
         {
             GetComponent<AudioSource>().PlayOneShot(collectWeapon);
             currentWeapon.ChangeGun(weaponType);
